@@ -299,11 +299,11 @@ public class BFGLib : MonoBehaviour
 	
 	public void ExitToTitleIfPossible(string ignoredParam)
 	{
-		// Does nothing while the lockout is active or the GUI is in any mode but NONE or INGAME.
+		// Does nothing while the lockout is active or the GUI is in any mode but OFF (no menu) or INGAME.
 		// The parameter is never read.
 		if (!SkippableLockout.Active())
 		{
-			if ((SystemGUI.GetCurrentMode() == SystemGUIMode.NONE)
+			if ((SystemGUI.GetCurrentMode() == SystemGUIMode.OFF)
 					|| (SystemGUI.GetCurrentMode() == SystemGUIMode.INGAME))
 			{
 				Book.ResetAndHide();

@@ -48,6 +48,8 @@ public class Cheats : MonoBehaviour {
 	
 	// Used to activate the cheat code
 	protected int m_cheatCodeState = 0;
+	// Used to follow the three-finger gesture
+	protected int m_cheatGestureState = 0;
 	
 	protected bool m_alwaysFullHints = false;
 	
@@ -104,16 +106,14 @@ public class Cheats : MonoBehaviour {
 		}
 		
 		Touch[] touches = Input.touches;
-		// The touch gesture shares the counter with the typed code, so any frame without exactly
-		// three touches also clears a half-typed code.
 		if(touches.Length != 3)
 		{
 			// Reset our gesture!
-			m_cheatCodeState = 0;
+			m_cheatGestureState = 0;
 		}
 		else
 		{
-			if(m_cheatCodeState == 0)
+			if(m_cheatGestureState == 0)
 			{
 				// Start pose: point A is the midpoint of the first two fingers, point B is the
 				// third finger, and they must be at least 100 pixels apart.
@@ -121,10 +121,10 @@ public class Cheats : MonoBehaviour {
 				m_cheatPointB = touches[2].position;
 				if(Vector2.Distance(m_cheatPointA,m_cheatPointB) >= 100)
 				{
-					m_cheatCodeState = 1;
+					m_cheatGestureState = 1;
 				}
 			}
-			else if(m_cheatCodeState == 1)
+			else if(m_cheatGestureState == 1)
 			{
 				Vector2 curA = (touches[0].position + touches[1].position)/2;
 				Vector2 curB = touches[2].position;
@@ -138,7 +138,7 @@ public class Cheats : MonoBehaviour {
 					ShowCheatPanel();
 					// State 2 stops the panel from reopening on every frame while the three
 					// fingers stay down.
-					m_cheatCodeState = 2;
+					m_cheatGestureState = 2;
 				}
 			}
 		}

@@ -563,8 +563,8 @@ public class SystemGUI : MonoBehaviour
 
 		// With no profiles every screen except the corrupt-profile notice is replaced by profile
 		// creation. That notice must stay visible so the player can read it after the profiles are
-		// lost.
-		if(ProfileManager.Profiles.Length == 0 && CurrentMode != SystemGUIMode.CORRUPTPROFILE)
+		// lost. Profile creation is not reopened, which would clear its refused-name notice.
+		if(ProfileManager.Profiles.Length == 0 && CurrentMode != SystemGUIMode.CORRUPTPROFILE && CurrentMode != SystemGUIMode.MAKENEW)
 		{
 			OpenMakeNewDialog();
 		}
@@ -721,6 +721,10 @@ public class SystemGUI : MonoBehaviour
 			Credits.OverrideReturnToScene = m_titleSceneName;
 			// The credits key string is also used as the scene name to load.
 			SceneLoader.LoadSceneThroughBlack(m_creditsKey);
+		}
+		if(BFGLibSettings.EnableBFGLib && GUILayout.Button(LocalText.Get(kMoreKey)))
+		{
+			CurrentMode = SystemGUIMode.MORE;
 		}
 		if(!m_isFullVersionOption.Value && GUILayout.Button(LocalText.Get(m_fullVersionKey)))
 		{
