@@ -299,7 +299,7 @@ public class BFGLib : MonoBehaviour
 	
 	public void ExitToTitleIfPossible(string ignoredParam)
 	{
-		// Does nothing while the lockout is active or the GUI is in any mode but OFF (no menu) or INGAME.
+		// Does nothing while the lockout is active or the GUI is in any mode but OFF or INGAME.
 		// The parameter is never read.
 		if (!SkippableLockout.Active())
 		{

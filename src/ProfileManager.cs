@@ -60,9 +60,10 @@ public class ProfileManager
 	public static void SetCurrentProfile(UserProfile profile)
 	{
 		s_currentProfile = profile;
-		if(!profile.Corrupted)
+		string[] save = File.ReadAllLines(profile.SavePath);
+		if(StateManager.Readable(save))
 		{
-			StateManager.LoadStateArray(File.ReadAllLines(profile.SavePath));
+			StateManager.LoadStateArray(save);
 		}
 	}
 

@@ -46,17 +46,16 @@ public class BFGLibTests
 	[Fact]
 	public void MailNeedsMailSetUpAndWebPagesOpen()
 	{
-		string log = Play.Capture(delegate
-		{
-			BFGLib.SendFeedback();
-			EtceteraBinding.m_emailAvailable = false;
-			BFGLib.SendNewsletterRequest();
-			EtceteraBinding.m_emailAvailable = true;
-			BFGLib.ShowPrivacyPolicy();
-		});
+		string log = Play.Title("click More", "wait 1", "click Tell a Friend", "click Privacy Policy");
 		Assert.Contains("Etcetera: mail composer", log);
-		Assert.Contains("Etcetera: alert", log);
 		Assert.Contains("Etcetera: web page", log);
+		EtceteraBinding.m_emailAvailable = false;
+		log = Play.Capture(BFGLib.SendNewsletterRequest);
+		EtceteraBinding.m_emailAvailable = true;
+		Assert.Contains("Etcetera: alert", log);
+		BFGLib.NewsletterSent = true;
+		Assert.DoesNotContain("Getting bool", Play.Capture(delegate { Assert.True(BFGLib.NewsletterSent); }));
+		Play.Run("click Back");
 	}
 
 	[Fact]

@@ -151,6 +151,7 @@ public class MenuTests
 		Assert.Contains("Button \"Rate\"", shown);
 		Assert.DoesNotContain("Play", shown);
 		Assert.Contains("the store's rating page opens", Play.Run("click Rate"));
+		BFGLib.AlreadyRated = false;
 		shown = Play.Run("wait 1", "send \" SystemGUI\" ShowRatingTeaser", "wait 1", "show");
 		Assert.Contains("Button \"Play\"", shown);
 		Assert.DoesNotContain("Rate", shown);

@@ -44,6 +44,7 @@ namespace UnityEngine
 		internal virtual void Release()
 		{
 			m_destroyed = true;
+			s_all.Remove(this);
 		}
 
 		// A destroyed object compares equal to null, as in Unity.
@@ -148,9 +149,9 @@ namespace UnityEngine
 		{
 			base.Release();
 			Engine.s_objects.Remove(this);
-			foreach(Component component in m_components)
+			foreach(Component component in m_components.ToArray())
 			{
-				component.m_destroyed = true;
+				component.Release();
 			}
 		}
 	}
