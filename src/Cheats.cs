@@ -135,7 +135,11 @@ public class Cheats : MonoBehaviour {
 				// least 85% of its length; a base of 200 pixels needs 170 pixels now.
 				if(vectorCur.magnitude >= vectorBase.magnitude * 0.85f && Vector2.Angle(vectorBase,vectorCur) >= 160.0f)
 				{
-					ShowCheatPanel();
+					// A panel already open is not shown again, which would add a second lockout.
+					if(m_showCheatPanel == false)
+					{
+						ShowCheatPanel();
+					}
 					// State 2 stops the panel from reopening on every frame while the three
 					// fingers stay down.
 					m_cheatGestureState = 2;
@@ -503,7 +507,7 @@ public class Cheats : MonoBehaviour {
 					{
 						filterEat = true;
 					}
-					else if(node.Location == null && m_dagLoc.Length > 1)
+					else if(node.Location == null && m_dagLoc.Length > 0)
 					{
 						filterEat = true;
 					}
@@ -511,7 +515,7 @@ public class Cheats : MonoBehaviour {
 					{
 						filterEat = true;
 					}
-					else if(node.Vars.Exists
+					else if(m_dagVar.Length > 0 && node.Vars.Exists
 					        (
 						s =>
 						{

@@ -67,8 +67,16 @@ public class CopyAndroidData : MonoBehaviour
 		m_coroutines++;
 		WWW www = new WWW(Path.Combine(StreamingPath, kVersionInfoFile));
 		yield return www;
-		File.WriteAllBytes(Path.Combine (Application.persistentDataPath, kVersionInfoFile), www.bytes);
-		Debug.Log("Copied versionInfo.bin");
+		// A failed read leaves the copy already in the data folder as it is.
+		if(www.error == null)
+		{
+			File.WriteAllBytes(Path.Combine (Application.persistentDataPath, kVersionInfoFile), www.bytes);
+			Debug.Log("Copied versionInfo.bin");
+		}
+		else
+		{
+			Debug.LogError(www.error);
+		}
 		m_coroutines--;
 	}
 	

@@ -568,10 +568,11 @@ public class SystemGUI : MonoBehaviour
 		{
 			OpenMakeNewDialog();
 		}
-		else if(ProfileToLoad == null && CurrentMode == SystemGUIMode.MAIN)
+		else if(ProfileToLoad == null && (CurrentMode == SystemGUIMode.MAIN || s_currentMode_a == SystemGUIMode.MAIN))
 		{
 			// Both mode fields are written directly so the profile list appears at once, with no
-			// fade and none of the setter's ad or keyboard side effects.
+			// fade and none of the setter's ad or keyboard side effects. A fade toward MAIN that
+			// reaches its midpoint afterwards is sent to the profile list here too.
 			s_currentMode_l = s_currentMode_a = SystemGUIMode.PROFILES;
 		}
 
@@ -1143,6 +1144,8 @@ public class SystemGUI : MonoBehaviour
 		GUILayout.Label(m_corruptProfileKey);
 		if(GUILayout.Button(m_okKey) || m_backKeyDown)
 		{
+			// The selected profile was the corrupted one, which is dropped.
+			ProfileToLoad = null;
 			CurrentMode = SystemGUIMode.PROFILES;
 		}
 		EndFlexibleCenteredBox();

@@ -41,6 +41,11 @@ public class BFGLibTests
 		Book.Open = true;
 		Assert.Contains("Loading level Title", Play.Run("send \" SystemGUI\" ExitToTitleIfPossible", "wait 2"));
 		Assert.False(Book.Open);
+		// With the chosen profile deleted, the title that the in-game menu exits to shows the list.
+		ProfileManager.CreateProfile("Bob");
+		string shown = Play.Run("click Not you?", "wait 1", "show");
+		Play.Run("click " + (Play.Number(shown, "Ann") + 1), "wait 1", "click Yes, delete", "wait 1", "menu", "wait 1");
+		Assert.Contains("Button \"Bob\"", Play.Run("send \" SystemGUI\" ExitToTitleIfPossible", "wait 2", "show"));
 	}
 
 	[Fact]

@@ -29,6 +29,7 @@ public class CheatTests
 		Play.Run(Play.kGesture);
 		Assert.True(Cheats.m_showCheatPanel && SkippableLockout.Active());
 		Assert.False(Cheats.m_cheatsEnabled);
+		Play.Run(Play.kGesture);
 		Play.Run("click Close Panel");
 		Assert.False(SkippableLockout.Active());
 	}
@@ -110,7 +111,15 @@ public class CheatTests
 		Play.Run("set " + (location - 2) + " ", "click Sun Temple");
 		Assert.True(StateManager.GetBool("Ascent_Dolphin_GotMedallion"));
 		Assert.False(StateManager.GetBool("Visited_Sun_Main"));
-		Assert.Contains("\"Sun Temple\" RGBA(0.000, 1.000, 0.000, 1.000)", Play.Run("click Sun Temple", "show", "click Close Panel"));
+		Assert.Contains("\"Sun Temple\" RGBA(0.000, 1.000, 0.000, 1.000)", Play.Run("click Sun Temple", "show"));
+		// A challenge with no variables passes an empty variable filter.
+		ChallengeNode ending = ScriptableObject.CreateInstance<ChallengeNode>();
+		ending.name = "Ending";
+		Engine.SetField(ending, "m_vars", string.Empty);
+		ChallengeGraph.Root.Children.Add(ending);
+		shown = Play.Run("show", "click Close Panel");
+		ChallengeGraph.Root.Children.Remove(ending);
+		Assert.Contains("Button \"Ending\"", shown);
 	}
 
 	[Fact]

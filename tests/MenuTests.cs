@@ -61,8 +61,11 @@ public class MenuTests
 		Assert.Contains("Loading level Ascent_NewGame", Play.Run("click Ok", "wait 1", "click Play", "wait 2"));
 		Play.Run("menu", "wait 1", "click Exit to Title", "wait 2");
 		File.WriteAllText(ProfileManager.ProfilesPath + "Ann.sav", "not a state variable");
+		ProfileManager.CreateProfile("Bob");
 		Assert.Contains("profiles are corrupted", Play.Run("click Play", "wait 1", "show"));
-		Assert.Empty(ProfileManager.Profiles);
+		Assert.Equal("Bob", Assert.Single(ProfileManager.Profiles).Name);
+		// The dropped profile is no longer chosen, so there is nothing to cancel back to.
+		Assert.DoesNotContain("Cancel", Play.Run("click Ok", "wait 1", "show"));
 	}
 
 	[Fact]
