@@ -544,9 +544,9 @@ public class Cheats : MonoBehaviour {
 							}
 							else
 							{
-								foreach(ChallengeNode child in node.Prerequisites)
+								foreach(ChallengeNode prerequisite in node.Prerequisites)
 								{
-									child.ForceComplete();
+									prerequisite.ForceComplete();
 								}
 							}
 						}
