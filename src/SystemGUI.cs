@@ -209,11 +209,11 @@ public class SystemGUI : MonoBehaviour
         {
             // Without letterboxing x and y scale on their own axes. Example: at 2048x1536 the
             // ratio is (2, 2), and at 1280x768 it is (1.25, 1).
-            if(!ScreenLetterboxed) { return new Vector2((float)Screen.width / DesignResolution.x, (float)Screen.height / DesignResolution.y); }
+            if(!ScreenLetterboxed) { return new Vector2(Screen.width / DesignResolution.x, Screen.height / DesignResolution.y); }
             else
             {
                 // x and y should be the same, so we can use either.
-                float ratio = Mathf.Min((float)Screen.width / DesignResolution.x, (float)Screen.height / DesignResolution.y);
+                float ratio = Mathf.Min(Screen.width / DesignResolution.x, Screen.height / DesignResolution.y);
                 return new Vector2(ratio, ratio);
             }
         }
